@@ -1,0 +1,5 @@
+namespace Sellerix.ByteParser.DataTypes.Generic.DTO {
+    public interface IBaseDTODataType {
+        byte PropertiesCount { get; }
+    }
+}

@@ -1,0 +1,4 @@
+namespace Sellerix.Storage.Interfaces.Items.Grids {
+    public interface IGridStorageKey : IStorageKey {
+    }
+}

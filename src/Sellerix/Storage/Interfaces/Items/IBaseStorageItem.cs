@@ -1,0 +1,7 @@
+namespace Sellerix.Storage.Interfaces.Items {
+    public interface IBaseStorageItem {
+        IStorageKey SK { get; }
+
+        void PreLoad();
+    }
+}

@@ -1,0 +1,49 @@
+using System;
+using System.Collections.Generic;
+using Sellerix.Storage.DataTypes;
+using Sellerix.Storage.Items;
+using Xunit;
+
+namespace Sellerix.Tests {
+    public class ImportTests {
+
+        private static Dictionary<byte, Dictionary<string, string>> Import(TitledRecord record, string number, string title) {
+            record.Init(new StorageKey(9), new[] { number, title }, 1, null, new TestLogger());
+            return record.GetIndexes<LocalizedDictionaryDataType, Dictionary<string, string>>();
+        }
+
+        [Fact]
+        public void Texts_GiveBytesAndLocalizedTexts() {
+            var record = new TitledRecord();
+            var localized = Import(record, "42", "EN:Hello DE:Hallo");
+
+            Assert.Equal(42, record.Number);
+            Assert.Equal(4, record.GetBytes().Length);
+            Assert.Equal(1, Assert.Single(localized).Key);
+            Assert.Equal("Hello ", localized[1]["EN"]);
+            Assert.Equal("Hallo", localized[1]["DE"]);
+        }
+
+        [Fact]
+        public void RepeatedCode_KeepsTheFirstText() {
+            var localized = Import(new TitledRecord(), "1", "EN:One EN:Two");
+
+            Assert.Equal("One ", Assert.Single(localized[1]).Value);
+        }
+
+        [Fact]
+        public void TextOfTheWrongForm_Throws() {
+            Assert.Throws<FormatException>(() => Import(new TitledRecord(), "many", "EN:x"));
+        }
+
+        [Fact]
+        public void BoolsAndText_AreParsed() {
+            var record = new TestRecord();
+            record.Init(new StorageKey(9), new[] { "-3", "Blue mug", "True" }, 1, null, new TestLogger());
+
+            Assert.Equal(-3, record.Number);
+            Assert.Equal("Blue mug", record.Name);
+            Assert.True(record.Active);
+        }
+    }
+}
