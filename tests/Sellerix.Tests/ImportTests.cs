@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Sellerix.Example;
 using Sellerix.Storage.DataTypes;
 using Sellerix.Storage.Items;
 using Xunit;
@@ -7,33 +8,34 @@ using Xunit;
 namespace Sellerix.Tests {
     public class ImportTests {
 
-        private static Dictionary<byte, Dictionary<string, string>> Import(TitledRecord record, string number, string title) {
-            record.Init(new StorageKey(9), new[] { number, title }, 1, null, new TestLogger());
+        private static Dictionary<byte, Dictionary<string, string>> Import(Product record, string number, string title) {
+            record.Init(new StorageKey(9), new[] { number, "Blue mug", title }, 1, null, new TestLogger());
             return record.GetIndexes<LocalizedDictionaryDataType, Dictionary<string, string>>();
         }
 
         [Fact]
         public void Texts_GiveBytesAndLocalizedTexts() {
-            var record = new TitledRecord();
+            var record = new Product();
             var localized = Import(record, "42", "EN:Hello DE:Hallo");
 
             Assert.Equal(42, record.Number);
-            Assert.Equal(4, record.GetBytes().Length);
-            Assert.Equal(1, Assert.Single(localized).Key);
-            Assert.Equal("Hello ", localized[1]["EN"]);
-            Assert.Equal("Hallo", localized[1]["DE"]);
+            Assert.Equal("Blue mug", record.Name);
+            Assert.Equal(4 + 9, record.GetBytes().Length);
+            Assert.Equal(2, Assert.Single(localized).Key);
+            Assert.Equal("Hello ", localized[2]["EN"]);
+            Assert.Equal("Hallo", localized[2]["DE"]);
         }
 
         [Fact]
         public void RepeatedCode_KeepsTheFirstText() {
-            var localized = Import(new TitledRecord(), "1", "EN:One EN:Two");
+            var localized = Import(new Product(), "1", "EN:One EN:Two");
 
-            Assert.Equal("One ", Assert.Single(localized[1]).Value);
+            Assert.Equal("One ", Assert.Single(localized[2]).Value);
         }
 
         [Fact]
         public void TextOfTheWrongForm_Throws() {
-            Assert.Throws<FormatException>(() => Import(new TitledRecord(), "many", "EN:x"));
+            Assert.Throws<FormatException>(() => Import(new Product(), "many", "EN:x"));
         }
 
         [Fact]
