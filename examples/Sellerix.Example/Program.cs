@@ -38,7 +38,32 @@ namespace Sellerix.Example {
             foreach (var text in german.Get<Product>(key, 1).GetLocalized(languages, 2))
                 Console.WriteLine($"Title {text.Key}: {text.Value}");
 
+            var grid = SavePrices(english, new StorageKey(2L), new short[] { 1, 10 }, NullLogger.Instance);
+            foreach (var row in german.Get<PriceGrid>(grid.SK, 1).Values)
+                Console.WriteLine($"Price row {row.Key}: {row.Value}");
+
             return 0;
+        }
+
+        /// <summary>
+        /// Saves one row per quantity, sets the grid's keys and saves the grid.
+        /// </summary>
+        public static PriceGrid SavePrices(MemoryStorageInstance instance, IStorageKey key, short[] quantities, ILogger log) {
+            var grid = new PriceGrid();
+            grid.Init(key, 1, instance, log);
+
+            foreach (var quantity in quantities)
+                SaveRow(instance, grid.GetInnerStorageKey(quantity), 500 - quantity * 20, log);
+
+            grid.TrySetKeys(quantities.Select(quantity => grid.GetInnerStorageKey(quantity)));
+            instance.Save(grid);
+            return grid;
+        }
+
+        public static void SaveRow(MemoryStorageInstance instance, IStorageKey rowKey, int price, ILogger log) {
+            var row = new PriceRow();
+            row.Init(rowKey, new object[] { price, "EUR" }, 1, instance, log);
+            instance.Save(row);
         }
 
         /// <summary>

@@ -1,4 +1,6 @@
+using System;
 using Microsoft.Extensions.Logging;
+using Sellerix.ByteParser;
 using Sellerix.Storage.Items;
 using Xunit;
 
@@ -43,6 +45,13 @@ namespace Sellerix.Tests {
 
             Assert.Equal(0, record.Number);
             Assert.Equal(2, log.Levels.FindAll(l => l == LogLevel.Error).Count);
+        }
+   
+        [Fact]
+        public void FieldOfAnUnservedType_IsNotSupported() {
+            var error = Assert.Throws<NotSupportedException>(() => typeof(decimal).GetValue());
+
+            Assert.Contains("System.Decimal", error.Message);
         }
     }
 }

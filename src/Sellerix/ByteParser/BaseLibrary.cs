@@ -1,13 +1,18 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using Sellerix.ByteParser.DataTypes;
+using Sellerix.ByteParser.DataTypes.Generic;
+using Sellerix.ByteParser.DataTypes.Generic.DTO;
+using Sellerix.Types.Interfaces;
 
 namespace Sellerix.ByteParser {
     /// <summary>
     /// One data type per CLR type, cached. The concrete non-generic data types of this assembly
-    /// are found by reflection and keyed by their source type.
+    /// are found by reflection and keyed by their source type; the others are made on first
+    /// request.
     /// </summary>
     public static class BaseLibrary {
 
@@ -17,8 +22,21 @@ namespace Sellerix.ByteParser {
 
         public static BaseDataType GetValue(this Type type) => DataTypes.GetOrAdd(type, Create);
 
-        private static BaseDataType Create(Type type) =>
-            throw new NotSupportedException($"No data type for {type.FullName}");
+        /// <summary>
+        /// Makes the data type of an enum, T[], List&lt;T&gt;, value tuple or IBaseDTO struct.
+        /// </summary>
+        private static BaseDataType Create(Type type) {
+            var dataType =
+                type.IsEnum ? typeof(EnumDataType<>).MakeGenericType(type)
+                : type.IsArray ? typeof(ArrayDataType<>).MakeGenericType(type.GetElementType())
+                : type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)
+                    ? typeof(ListDataType<>).MakeGenericType(type.GetGenericArguments())
+                : type.IsValueType && (type.Name.StartsWith("ValueTuple`") || typeof(IBaseDTO).IsAssignableFrom(type))
+                    ? typeof(DtoDataType<>).MakeGenericType(type)
+                : throw new NotSupportedException($"No data type for {type.FullName}");
+
+            return (BaseDataType)Activator.CreateInstance(dataType);
+        }
 
         private static ConcurrentDictionary<Type, BaseDataType> CreateDataTypes() {
             var found = typeof(BaseLibrary).Assembly.GetTypes()

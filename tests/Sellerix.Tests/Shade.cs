@@ -1,0 +1,8 @@
+namespace Sellerix.Tests {
+    public enum Shade {
+        None,
+        Red,
+        Green,
+        Blue
+    }
+}
