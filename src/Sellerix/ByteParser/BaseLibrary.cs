@@ -2,6 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using Sellerix.ByteParser.DataTypes;
 using Sellerix.ByteParser.DataTypes.Generic;
@@ -44,7 +45,7 @@ namespace Sellerix.ByteParser {
                 .Select(t => (BaseDataType)Activator.CreateInstance(t));
             var dataTypes = new ConcurrentDictionary<Type, BaseDataType>(found.ToDictionary(d => d.GetSourceType));
 
-            void Add<T>(byte size, Action<System.IO.BinaryWriter, T> write, Func<System.IO.BinaryReader, T> read, Func<string, IFormatProvider, T> parse) where T : struct =>
+            void Add<T>(byte size, Action<BinaryWriter, T> write, Func<BinaryReader, T> read, Func<string, IFormatProvider, T> parse) where T : struct =>
                 dataTypes[typeof(T)] = new ValueDataType<T>(size, write, read, s => parse(s, CultureInfo.InvariantCulture));
 
             Add<bool>(1, (w, v) => w.Write(v), r => r.ReadBoolean(), (s, _) => bool.Parse(s));
