@@ -8,10 +8,7 @@ namespace System.Diagnostics.CodeAnalysis
     internal sealed class MemberNotNullAttribute : Attribute
     {
         /// <summary>Initializes the attribute with the list of field and property members.</summary>
-        public MemberNotNullAttribute(params string[] members) => Members = members;
-
-        /// <summary>Gets field or property member names.</summary>
-        public string[] Members { get; }
+        public MemberNotNullAttribute(params string[] members) { }
     }
 }
 #endif

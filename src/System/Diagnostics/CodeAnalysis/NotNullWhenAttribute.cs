@@ -8,10 +8,7 @@ namespace System.Diagnostics.CodeAnalysis
     internal sealed class NotNullWhenAttribute : Attribute
     {
         /// <summary>Initializes the attribute with the specified return value condition.</summary>
-        public NotNullWhenAttribute(bool returnValue) => ReturnValue = returnValue;
-
-        /// <summary>Gets the return value condition.</summary>
-        public bool ReturnValue { get; }
+        public NotNullWhenAttribute(bool returnValue) { }
     }
 }
 #endif
