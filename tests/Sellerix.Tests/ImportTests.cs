@@ -31,6 +31,9 @@ namespace Sellerix.Tests {
             var localized = Import(new Product(), "1", "EN:One EN:Two");
 
             Assert.Equal("One ", Assert.Single(localized[2]).Value);
+            Assert.Equal(new Dictionary<string, string> { ["EN"] = "One ", ["DE"] = "Zwei" },
+                         Import(new Product(), "1", "EN:One EN:TWo DE:Zwei")[2]);
+            Assert.Empty(Import(new Product(), "1", "ONE")[2]);
         }
 
         [Fact]

@@ -25,27 +25,28 @@ namespace Sellerix.Storage.DataTypes {
 
         /// <summary>
         /// Parses "EN:Hello DE:Hallo" into { EN = "Hello ", DE = "Hallo" }. The capture group keeps
-        /// each code in the split result: ["", "EN", "Hello ", "DE", "Hallo"]. The first text for a
-        /// code wins.
+        /// each code in the split result: ["", "EN", "Hello ", "DE", "Hallo"]. Text before the
+        /// first code is skipped. The first text for a code wins.
         /// </summary>
         public override Dictionary<string, string> CustomParse(string value) {            
             var lngCodes = "([A-Z]{2}):";
             var arr = Regex.Split(value, lngCodes);
             var dict = new Dictionary<string, string>();
 
-            for (var i = 0; i < arr.Length; i++) {                
+            for (var i = 1; i < arr.Length; i++) {                
                 if (string.IsNullOrEmpty(arr[i]))
                     continue;
 
                 var lngCodeMatch = Regex.Match(arr[i], @"^[A-Z]{2}");
-                if (!lngCodeMatch.Success || dict.ContainsKey(lngCodeMatch.Value))
+                if (!lngCodeMatch.Success)
                     continue;
 
                 // Regex.Split puts one element after every capture, even if it is empty, so this
-                // step stays in range.
+                // step stays in range. A repeated code's text is stepped over too.
                 i++;
                 
-                dict.Add(lngCodeMatch.Value, arr[i]);
+                if (!dict.ContainsKey(lngCodeMatch.Value))
+                    dict.Add(lngCodeMatch.Value, arr[i]);
             }
 
             return dict;
