@@ -22,6 +22,7 @@ namespace Sellerix.Tests {
             Assert.Equal("", record.GetLocalized(1));
             Assert.Equal(new Dictionary<string, string> { ["DE"] = "Becher", ["EN"] = "Mug " },
                          inFrench.GetLocalized(new[] { "DE", "EN" }, 2));
+            Assert.Equal("", record.GetLocalized(new[] { "FR" }, 2)["FR"]);
             Assert.Equal("\"Number\" = 42; \"Name\" = Blue mug; \"Title\" = Mug ; ", record.ToString());
         }
     }

@@ -90,7 +90,7 @@ namespace Sellerix.Storage.Items {
             foreach (var lng in languages) {
                 var langKey = LocalizedSK.Create(this.SK, lng, index);
                 var localized = this.StorageItemInstance.Get<LocalizedSI>(langKey, this.Version);
-                res.Add(lng, localized.Text);
+                res.Add(lng, localized == null ? string.Empty : localized.Text);
             }
 
             return res;
