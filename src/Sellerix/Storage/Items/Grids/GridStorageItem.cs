@@ -102,10 +102,10 @@ namespace Sellerix.Storage.Items.Grids
         private void InitInnerKeys()
         {
             // Double-checked so that concurrent callers build the sets only once. _baseInnerKeys
-            // is assigned after _innerSKeys, which is why BaseInnerKeys checks its own field.
-            if (_innerSKeys == null)
+            // is assigned after _innerSKeys, which is why the checks read it.
+            if (_baseInnerKeys == null)
                 lock (_lockObjForInnerKeys)
-                    if (_innerSKeys == null)
+                    if (_baseInnerKeys == null)
                         if (InnerSKeysEnumerable() is {} enumerable)
                         {
                             _innerSKeys = new(enumerable);
@@ -147,9 +147,9 @@ namespace Sellerix.Storage.Items.Grids
         [MemberNotNull(nameof(_values), nameof(_baseValues))]
         private void InitValues()
         {
-            if (_values == null)
+            if (_baseValues == null)
                 lock (_lockObjForValues)
-                    if (_values == null)
+                    if (_baseValues == null)
                     {
                         // Loads every row in one batch call instead of one call per key.
                         var rows = GetAllRows(BaseInnerKeys);
