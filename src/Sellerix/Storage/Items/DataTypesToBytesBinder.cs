@@ -155,11 +155,11 @@ namespace Sellerix.Storage.Items {
                 if (requestedType == typeof(string))
                     return (T)(object) GetLocalized(index);
 
-                this.Log?.LogWarning("DataTypesToBytesBinder.Get - Incorrect cast type for key {0}, at index {1}, cast type {2}, desired type {3}.", 0, index, requestedType, typeof(string));
+                this.Log?.LogWarning("DataTypesToBytesBinder.Get - Incorrect cast type for key {0}, at index {1}, cast type {2}, desired type {3}.", StorageKeyString, index, requestedType, typeof(string));
             }
 
             if (this.BaseDataTypes[index].GetSourceType != requestedType) {
-                this.Log?.LogWarning("DataTypesToBytesBinder.Get - Incorrect cast type for key {0}, at index {1}, cast type {2}, desired type {3}.", 0, index, requestedType, BaseDataTypes[index].GetType());
+                this.Log?.LogWarning("DataTypesToBytesBinder.Get - Incorrect cast type for key {0}, at index {1}, cast type {2}, desired type {3}.", StorageKeyString, index, requestedType, BaseDataTypes[index].GetType());
             }
             
             return (T) GetObject(index);
@@ -172,12 +172,12 @@ namespace Sellerix.Storage.Items {
         protected void SetObject(object value, int index) {
 
             if (BaseDataTypes.Count <= index) {
-                Log?.LogError("DataTypesToBytesBinder.SetObject - Requested out of bounds storage index for key {0}, at index {1}, requested type {2}.", 0, index, value.GetType().Name);
+                Log?.LogError("DataTypesToBytesBinder.SetObject - Requested out of bounds storage index for key {0}, at index {1}, requested type {2}.", StorageKeyString, index, value.GetType().Name);
                 return;
             }
 
             if (!BaseDataTypes[index].Validate(value)) {
-                Log?.LogError("DataTypesToBytesBinder.SetObject - Incorrect storage type for key {0}, at index {1}, requested type {2}, desired type {3}.", 0, index, value.GetType().Name, BaseDataTypes[index].GetType().Name);
+                Log?.LogError("DataTypesToBytesBinder.SetObject - Incorrect storage type for key {0}, at index {1}, requested type {2}, desired type {3}.", StorageKeyString, index, value.GetType().Name, BaseDataTypes[index].GetType().Name);
                 return;
             }
 
