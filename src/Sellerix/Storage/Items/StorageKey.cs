@@ -19,9 +19,9 @@ namespace Sellerix.Storage.Items {
         /// </summary>
         public long Key { get => _key ?? (_key = BytesToKey(Bytes)).Value; private set => this._key = value; }
 
-        private byte[] _b;
+        private byte[] _bytes;
 
-        private byte[] Bytes { get => _b ?? (_b = KeyToBytes(Key)); set => _b = value; }
+        private byte[] Bytes { get => _bytes ?? (_bytes = KeyToBytes(Key)); set => _bytes = value; }
 
         public virtual object GetInnerKey => null;
 
