@@ -34,10 +34,10 @@ namespace Sellerix.Storage.StorageTypeCache {
         /// stays default. A type without DataAttribute properties gets an empty array.
         /// </summary>
         private T[] Create(Type type) {
-            var cl = type.GetCachedProperties<DataAttribute>();
+            var cachedProperties = type.GetCachedProperties<DataAttribute>();
             int? maxCachedPropertyIndex = null;
 
-            foreach (var cachedProperty in cl) {
+            foreach (var cachedProperty in cachedProperties) {
                 var dataAttribute = cachedProperty.AttributeT;
 
                 if (maxCachedPropertyIndex.HasValue && maxCachedPropertyIndex.Value >= dataAttribute.Index)
@@ -48,7 +48,7 @@ namespace Sellerix.Storage.StorageTypeCache {
 
             return maxCachedPropertyIndex == null
                     ? Array.Empty<T>()
-                    : GetElements(cl, maxCachedPropertyIndex.Value + 1);
+                    : GetElements(cachedProperties, maxCachedPropertyIndex.Value + 1);
         }
     }
 }
