@@ -12,8 +12,6 @@ namespace Sellerix.Extensions {
 
         public T AttributeT { get; }
 
-        public Attribute Attribute => AttributeT;
-
         public string PropertyName { get; }
 
         public Type PropertyType { get; }

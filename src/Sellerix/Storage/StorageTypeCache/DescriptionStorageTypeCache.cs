@@ -15,7 +15,7 @@ namespace Sellerix.Storage.StorageTypeCache {
             var lst = new string[size];
 
             foreach (var cachedProperty in cachedProperties) {
-                var dataAttribute = (DataAttribute)cachedProperty.Attribute;
+                var dataAttribute = cachedProperty.AttributeT;
                 // A non-empty Desc wins; otherwise the property name is used. Index gaps stay
                 // null.
                 lst[dataAttribute.Index] = string.IsNullOrEmpty(dataAttribute.Desc) ? cachedProperty.PropertyName : dataAttribute.Desc;
