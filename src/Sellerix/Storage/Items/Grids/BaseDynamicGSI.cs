@@ -8,6 +8,6 @@ namespace Sellerix.Storage.Items.Grids {
         /// <summary>
         /// DynamicGSI returns true only when it replaced the stored row keys.
         /// </summary>
-        public abstract bool TrySetKeys(System.Collections.Generic.IEnumerable<IStorageKey> storageKeys);
+        public abstract bool TrySetKeys(IEnumerable<IStorageKey> storageKeys);
     }
 }

@@ -109,7 +109,7 @@ namespace Sellerix.Storage.Items.Grids
                         if (InnerSKeysEnumerable() is {} enumerable)
                         {
                             _innerSKeys = new(enumerable);
-                            _baseInnerKeys = new(_innerSKeys.Select(x => (IStorageKey)x));
+                            _baseInnerKeys = new(_innerSKeys);
                         }
                         else
                         {
@@ -178,7 +178,7 @@ namespace Sellerix.Storage.Items.Grids
             {
                 GridRowStorageItem si = (GridRowStorageItem)Activator.CreateInstance(ValueType);
                 si.Init(GetInnerStorageKey((long)GridKey), 1, StorageItemInstance, new Logger<GridRowStorageItem>(new LoggerFactory()));
-                rows = new Dictionary<IStorageKey, IGridRowStorageItem> { [si.SK] = (IGridRowStorageItem)si };
+                rows = new Dictionary<IStorageKey, IGridRowStorageItem> { [si.SK] = si };
             }
 
             // The cast only succeeds when BaseValues is a Dictionary. InitValues always creates
@@ -231,8 +231,8 @@ namespace Sellerix.Storage.Items.Grids
             return true;
         }
 
-        public override IGridRowStorageItem Get(long key) => (IGridRowStorageItem)Get(Parse(key));
-        protected override IGridRowStorageItem Get(IStorageKey key) => (IGridRowStorageItem)GetRow(key);
+        public override IGridRowStorageItem Get(long key) => Get(Parse(key));
+        protected override IGridRowStorageItem Get(IStorageKey key) => GetRow(key);
         public TRow Get(string key) => GetRow(GetStorageKey(key));
         private TRow GetRow(IStorageKey key) => StorageItemInstance.Get<TRow>(key, Version);
 
