@@ -32,15 +32,15 @@ namespace Sellerix.Storage.Items.Grids
             // Size assumes every excluded value is a member of the enum and is listed only once. A
             // foreign value leaves default entries at the end, and those collapse into the default
             // enum value in the set.
-            var newExclude = new TKey[elements.Length - exclude.Count];
+            var included = new TKey[elements.Length - exclude.Count];
             
             for (int i = 0, j = 0; i < elements.Length; i++)
             {
                var o = elements[i];
-               if (!exclude.Contains(o)) newExclude[j++] = o;
+               if (!exclude.Contains(o)) included[j++] = o;
             }
 
-            return _keys = new HashSet<TKey>(newExclude);
+            return _keys = new HashSet<TKey>(included);
          }
       }
 
