@@ -1,7 +1,7 @@
 #if NETSTANDARD2_0
 namespace System.Diagnostics.CodeAnalysis
 {
-    /// <summary>Specifies that the method will not return if the associated Boolean parameter is passed the specified value.</summary>
+    /// <summary>Specifies that a method will never return.</summary>
     [AttributeUsage(AttributeTargets.Method, Inherited = false)]
     [ExcludeFromCodeCoverage]
     [DebuggerNonUserCode]

@@ -1,7 +1,7 @@
 #if NETSTANDARD2_0
 namespace System.Diagnostics.CodeAnalysis
 {
-    /// <summary>Specifies that the method or property will ensure that the listed field and property members have not-null values.</summary>
+    /// <summary>Specifies that an output will not be null even if the corresponding type allows it.</summary>
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Parameter | AttributeTargets.Property | AttributeTargets.ReturnValue, Inherited = false)]
     [ExcludeFromCodeCoverage]
     [DebuggerNonUserCode]
